@@ -23,7 +23,8 @@ while ((line = Console.ReadLine ()) != null) {
 		}
 		break;
 	case "wait":
-		for (int n = int.TryParse (arg, out n) ? n : 0; n > 0; n--) {
+		int.TryParse (arg, out int frames);
+		for (; frames > 0; frames--) {
 			Scene.Frame ();
 		}
 		break;

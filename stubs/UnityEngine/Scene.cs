@@ -70,7 +70,7 @@ namespace UnityEngine
 		/// </summary>
 		static void Step ()
 		{
-			foreach (GameObject o in objects.ToList ()) {
+			foreach (GameObject o in objects) {
 				Rigidbody body = o.GetComponent<Rigidbody> ();
 				if ((object)body == null) {
 					continue;
