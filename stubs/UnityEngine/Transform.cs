@@ -71,11 +71,8 @@ namespace UnityEngine
 		public Vector3 eulerAngles {
 			get { return ToEuler (TransformDirection (right), TransformDirection (Vector3.up), TransformDirection (Vector3.forward)); }
 			set {
-				localEulerAngles = value;
-				if ((object)parent != null) {
-					localEulerAngles = ToEuler (parent.InverseTransformDirection (Turn (value, right)),
-						parent.InverseTransformDirection (Turn (value, Vector3.up)), parent.InverseTransformDirection (Turn (value, Vector3.forward)));
-				}
+				localEulerAngles = (object)parent == null ? value : ToEuler (parent.InverseTransformDirection (Turn (value, right)),
+					parent.InverseTransformDirection (Turn (value, Vector3.up)), parent.InverseTransformDirection (Turn (value, Vector3.forward)));
 			}
 		}
 
