@@ -284,6 +284,12 @@ public class GameUI : MonoBehaviour {
 
 	void Update()
 	{
+		// Start returned before building the UI, so there is nothing to update.
+		if(myStage == null)
+		{
+			return;
+		}
+
 		UpdateFading();
 
 		UpdateNotice();

@@ -109,7 +109,10 @@ public class OnEnterHouseTrig : MonoBehaviour {
 				                              myPlayer.transform.position.y, buildPart.transform.position.z);
 				myPlayer.transform.LookAt(lookPos);
 
-				sfxEvt.SetPlayLocation(lookPos);
+				if(woodSFX)
+				{
+					sfxEvt.SetPlayLocation(lookPos);
+				}
 
 				buildPhase++;
 

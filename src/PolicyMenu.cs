@@ -92,7 +92,7 @@ public class PolicyMenu : MonoBehaviour
 		// A tap anywhere on the cancel window closes it again.
 		cancelWindow.addEventListener (pumpkin.events.MouseEvent.MOUSE_UP, OnTapCancelWindow);
 
-		okBtn.addEventListener (MouseEvent.MOUSE_ENTER, OnTapOkBtn);
+		okBtn.addEventListener (MouseEvent.MOUSE_UP, OnTapOkBtn);
 		cancelBtn.addEventListener (MouseEvent.MOUSE_UP, OnTapCancelBtn);
 		privacyBtn.addEventListener (MouseEvent.MOUSE_UP, OnTapPrivacyBtn);
 		privacyNextBtn.addEventListener (MouseEvent.MOUSE_UP, OnTapPrivacyNextBtn);
@@ -203,9 +203,14 @@ public class PolicyMenu : MonoBehaviour
 	/// </summary>
 	void OnDisable ()
 	{
+		// Start returned before building the UI, so no listener was added.
+		if (myUI == null) {
+			return;
+		}
+
 		cancelWindow.removeEventListener (pumpkin.events.MouseEvent.MOUSE_UP, OnTapCancelWindow);
 		
-		okBtn.removeEventListener (MouseEvent.MOUSE_ENTER, OnTapOkBtn);
+		okBtn.removeEventListener (MouseEvent.MOUSE_UP, OnTapOkBtn);
 		cancelBtn.removeEventListener (MouseEvent.MOUSE_UP, OnTapCancelBtn);
 		privacyBtn.removeEventListener (MouseEvent.MOUSE_UP, OnTapPrivacyBtn);
 		privacyNextBtn.removeEventListener (MouseEvent.MOUSE_UP, OnTapPrivacyNextBtn);

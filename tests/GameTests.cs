@@ -76,7 +76,10 @@ public class GameTests
 		Scene.Load (0);
 		Run (1);
 		Assert.True (Shown ("All/policyDialog"));
-		Tap ("okBtn");
+		Touch ("okBtn", true);
+		Run (1);
+		Assert.Equal (0, PlayerPrefs.GetInt ("PolicyPass"));
+		Touch ("okBtn", false);
 		Run (1);
 		Assert.Equal (1, PlayerPrefs.GetInt ("PolicyPass"));
 		Assert.NotNull (GameObject.FindWithTag ("Player"));
