@@ -31,8 +31,7 @@ public class TreeEvent : MonoBehaviour
 			return;
 		}
 
-		int k = AtkType;
-		switch (k) {
+		switch (AtkType) {
 		case 0://hand
 			myHealth -= GameData.HandDamage;
 			GameData.SetChangeWoodNum (1);
