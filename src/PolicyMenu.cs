@@ -90,7 +90,7 @@ public class PolicyMenu : MonoBehaviour
 		
 
 		// A tap anywhere on the cancel window closes it again.
-		cancelWindow.addEventListener (pumpkin.events.MouseEvent.MOUSE_UP, OnTapCancelWindow);
+		cancelWindow.addEventListener (MouseEvent.MOUSE_UP, OnTapCancelWindow);
 
 		okBtn.addEventListener (MouseEvent.MOUSE_UP, OnTapOkBtn);
 		cancelBtn.addEventListener (MouseEvent.MOUSE_UP, OnTapCancelBtn);
@@ -208,7 +208,7 @@ public class PolicyMenu : MonoBehaviour
 			return;
 		}
 
-		cancelWindow.removeEventListener (pumpkin.events.MouseEvent.MOUSE_UP, OnTapCancelWindow);
+		cancelWindow.removeEventListener (MouseEvent.MOUSE_UP, OnTapCancelWindow);
 		
 		okBtn.removeEventListener (MouseEvent.MOUSE_UP, OnTapOkBtn);
 		cancelBtn.removeEventListener (MouseEvent.MOUSE_UP, OnTapCancelBtn);
